@@ -190,8 +190,9 @@ namespace EPDB_GalbelorPartDataBase
 
 		public void OpenTable()
 		{
-			m_MainForm.FormTableViewer = new TableViewer(m_MainForm.DVPELEC, m_MainForm.m_TBTableGBTable.Text);
-			m_MainForm.FormTableViewer.Show();
+			var viewer = new TableViewer(m_MainForm.DVPELEC, m_MainForm.m_TBTableGBTable.Text);
+			m_MainForm.FormTableViewer = viewer;
+			viewer.Show();
 		}
 	}
 

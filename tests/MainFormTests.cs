@@ -1,0 +1,102 @@
+namespace EPDB_GalbelorPartDataBase.Tests
+{
+	using System.Linq;
+	using System.Windows.Forms;
+	using NUnit.Framework;
+	using Tools;
+
+	/// <summary>Opens MainForm as the program does; a timer answers its log-in dialogs and closes message boxes.</summary>
+	public class MainFormTests
+	{
+		private string m_strUser;
+		private Timer m_Timer;
+
+		private MainForm Start(string x_strUser)
+		{
+			m_strUser = x_strUser;
+			m_Timer = new Timer { Interval = 200 };
+			m_Timer.Tick += (s, e) =>
+			{
+				foreach (var form in Application.OpenForms.Cast<Form>().ToList())
+				{
+					if (form.Name == "LogIn")
+					{
+						form.Controls["m_TBUser"].Text = m_strUser;
+						form.Controls["m_TBPassword"].Text = m_strUser;
+						((Button)form.Controls["m_BtnOk"]).PerformClick();
+					}
+					else if (!(form is MainForm))
+						form.Close();
+				}
+			};
+			m_Timer.Start();
+			var main = new MainForm();
+			main.Show();
+			return main;
+		}
+
+		private void Stop(MainForm x_Main)
+		{
+			m_Timer.Stop();
+			x_Main.CloseAlert = false;
+			x_Main.Close();
+		}
+
+		private static string Archived(MainForm x_Main)
+		{
+			return new ManageDataBase(x_Main.Params.LogInInformation).SendRequest("SELECT `Archived` FROM `PCBAssembly` WHERE `PCB`='PCBA-200'").Rows[0][0].ToString();
+		}
+
+		[Test]
+		public void TabsListSwitchFilterAndToggleArchive()
+		{
+			var main = Start("designer");
+			Assert.That(main.MTabMPN.GetList().TotalRow, Is.EqualTo(4));
+			Assert.That(main.MTabCase.GetList().TotalRow, Is.EqualTo(3));
+
+			var stock = main.m_tabControl.TabPages["m_tabPN"].Controls.OfType<RadioButton>().First(r => r.Text == "Stock");
+			stock.Checked = true;
+			Assert.That(main.MTabPN.GetList().CurrentDataTable.Columns.Contains("Stock Qty"), Is.True);
+			main.MTabPN.SetFilterValue("PartNumber", "Short Description", "Resistor");
+			Assert.That(main.MTabPN.GetList().TotalRow, Is.EqualTo(1));
+
+			main.m_tabControl.SelectedTab = main.m_tabControl.TabPages["m_tabPCBA"];
+			Assert.That(main.MTabPCBA.GetList().TotalRow, Is.EqualTo(1));
+			Assert.That(main.MTabPCBA.GetSelectedValue("PCB"), Is.EqualTo("PCBA-200"));
+			Assert.That(main.MTabPCBA.ButtonCreated[13].Text, Is.EqualTo("Unarchive PCBA"));
+			main.MTabPCBA.ButtonCreated[13].PerformClick();
+			Assert.That(main.MTabPCBA.ButtonCreated[13].Text, Is.EqualTo("Archive PCBA"));
+			Assert.That(Archived(main), Is.EqualTo("False"));
+			main.MTabPCBA.ButtonCreated[13].PerformClick();
+			Assert.That(Archived(main), Is.EqualTo("True"));
+			Stop(main);
+		}
+
+		[Test]
+		public void ChangeUserShowsAdminTabAndCryptsPassword()
+		{
+			var main = Start("designer");
+			Assert.That(main.m_tabControl.TabPages.Contains(main.m_TabPageAdmin), Is.False);
+			m_strUser = "admin";
+			main.InitEvent.ChangeUser();
+			Assert.That(main.MTabPN.UserName, Is.EqualTo("Log as : admin"));
+			Assert.That(main.MTabPCBA.GetSelectedValue("PCB"), Is.EqualTo("PCBA-100"));
+			Assert.That(main.m_tabControl.TabPages.Contains(main.m_TabPageAdmin), Is.True);
+
+			main.m_TBUsernameGBCrypt.Text = "admin";
+			main.m_TBPasswordGBCrypt.Text = "admin";
+			main.m_tabControl.SelectedTab = main.m_TabPageAdmin;
+			main.m_PanelBtnAdmin.Controls.OfType<Button>().First(b => b.Text == "Crypt password").PerformClick();
+			var db = new ManageDataBase(main.Params.LogInInformation);
+			Assert.That(main.m_TBPasswordCryptedGBCrypt.Text, Is.EqualTo(db.SendRequest("SELECT `Password` FROM `users` WHERE `Username`='admin'").Rows[0][0]));
+			main.m_TBUsernameGBUser.Text = "designer";
+			main.m_PanelBtnAdmin.Controls.OfType<Button>().First(b => b.Text == "Set/Unset admin").PerformClick();
+			Assert.That(db.SendRequest("SELECT `Admin` FROM `users` WHERE `Username`='designer'").Rows[0][0], Is.EqualTo(true));
+			main.m_PanelBtnAdmin.Controls.OfType<Button>().First(b => b.Text == "Set/Unset admin").PerformClick();
+			main.m_TBTableGBTable.Text = "users";
+			main.m_PanelBtnAdmin.Controls.OfType<Button>().First(b => b.Text == "Open table").PerformClick();
+			Assert.That(main.FormTableViewer.List.TotalRow, Is.EqualTo(2));
+			Stop(main);
+		}
+	}
+}
