@@ -38,12 +38,12 @@ namespace Tools
 			return result;
 		}
 
-		/// <summary>Empty cells become 0 in numeric columns and "" in text columns.</summary>
+		/// <summary>Empty cells become 0 in numeric columns, false in boolean columns and "" in text columns.</summary>
 		public static DataTable SetDefaultValue(DataTable x_DataTable)
 		{
 			foreach (DataColumn column in x_DataTable.Columns)
 			{
-				object value = column.DataType == typeof(string) ? (object)"" :
+				object value = column.DataType == typeof(string) ? (object)"" : column.DataType == typeof(bool) ? (object)false :
 					column.DataType == typeof(long) || s_IntegerTypes.Contains(column.DataType) ? Convert.ChangeType(0, column.DataType) : null;
 				if (value == null)
 					continue;

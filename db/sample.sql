@@ -1,5 +1,6 @@
 -- Sample data: a few parts, two PCBAs with their BOM, stock in normal, PT, on-order and reserved
--- places, one MFG order with one sent and one prepared delivery note, two users.
+-- places, one MFG order with one sent and one prepared delivery note, two users. PCBA-200's BOM
+-- names X-OLD1, a PN that the PartNumber table lacks (a wrong SC_PN).
 INSERT INTO `Case` VALUES ('0603', 'Chip 0603', 'SMD'), ('LQFP48', 'Quad flat pack 48 pins', 'SMD'), ('5MM', 'Radial 5 mm', 'THT');
 INSERT INTO `PartNumber` VALUES
   ('R-10K', 'Resistor 10k 1%', 'Thick film resistor 10 kOhm 1% 0.1 W', '0603', 'admin', 'Design', 'OK'),
@@ -11,7 +12,7 @@ INSERT INTO `MPN` VALUES ('RC0603FR-0710KL', 'Yageo', 'R-10K'), ('GRM188R71H104K
 INSERT INTO `PCBAssembly` VALUES ('PCBA-100', 'Controller board', 'admin', 0, 0), ('PCBA-200', 'LED board', 'designer', 0, 1);
 INSERT INTO `BOM` (`PCB`, `Part Number`, `Unitary Qty`, `Ref`) VALUES
   ('PCBA-100', 'R-10K', 4, 'R1-R4'), ('PCBA-100', 'C-100N', 2, 'C1,C2'), ('PCBA-100', 'U-MCU1', 1, 'U1'),
-  ('PCBA-200', 'R-10K', 2, 'R1,R2'), ('PCBA-200', 'D-LED1', 3, 'D1-D3');
+  ('PCBA-200', 'R-10K', 2, 'R1,R2'), ('PCBA-200', 'D-LED1', 3, 'D1-D3'), ('PCBA-200', 'X-OLD1', 1, 'J1');
 INSERT INTO `Stock` (`ID`, `Part Number`, `Qty`, `Cabinet/Shelf`, `Drawer`, `Box`, `On Order`, `Reserved`, `PCBA prod.`) VALUES
   (1, 'R-10K', 100, 'A1', '2', '3', 0, 0, ''),
   (2, 'R-10K', 20, 'PT', '1', '4', 0, 0, ''),

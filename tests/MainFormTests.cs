@@ -6,12 +6,12 @@ namespace EPDB_GalbelorPartDataBase.Tests
 	using Tools;
 
 	/// <summary>Opens MainForm as the program does; a timer answers its log-in dialogs and closes message boxes.</summary>
-	public class MainFormTests
+	public class AppStart
 	{
-		private string m_strUser;
+		protected string m_strUser;
 		private Timer m_Timer;
 
-		private MainForm Start(string x_strUser)
+		protected MainForm Start(string x_strUser)
 		{
 			m_strUser = x_strUser;
 			m_Timer = new Timer { Interval = 200 };
@@ -35,13 +35,32 @@ namespace EPDB_GalbelorPartDataBase.Tests
 			return main;
 		}
 
-		private void Stop(MainForm x_Main)
+		protected void Stop(MainForm x_Main)
 		{
 			m_Timer.Stop();
 			x_Main.CloseAlert = false;
-			x_Main.Close();
+			foreach (var form in Application.OpenForms.Cast<Form>().ToList())
+				form.Close();
 		}
 
+		/// <summary>A control of the form, by its name.</summary>
+		protected static T Find<T>(Form x_Form, string x_strName) where T : Control
+		{
+			return (T)x_Form.Controls.Find(x_strName, true)[0];
+		}
+
+		/// <summary>Logs in as admin and opens the PCBA tab on PCBA-100.</summary>
+		protected MainForm StartOnPCBA100()
+		{
+			var main = Start("admin");
+			main.m_tabControl.SelectedTab = main.m_tabControl.TabPages["m_tabPCBA"];
+			Assert.That(main.MTabPCBA.GetSelectedValue("PCB"), Is.EqualTo("PCBA-100"));
+			return main;
+		}
+	}
+
+	public class MainFormTests : AppStart
+	{
 		private static string Archived(MainForm x_Main)
 		{
 			return new ManageDataBase(x_Main.Params.LogInInformation).SendRequest("SELECT `Archived` FROM `PCBAssembly` WHERE `PCB`='PCBA-200'").Rows[0][0].ToString();
