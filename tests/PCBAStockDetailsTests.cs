@@ -46,6 +46,11 @@ namespace EPDB_GalbelorPartDataBase.Tests
 
 			mode.Text = "Stock details";
 			Assert.That(Column(list, "Location"), Is.EquivalentTo(new[] { "A2 / 1 / 1", "PT / 1 / 4", "A1 / 2 / 3" }));
+			var getPN = Find<Panel>(form, "m_PanelBottomBtn").Controls.OfType<Button>().First(b => b.Text == "get PN (S+DClic)");
+			getPN.PerformClick();
+			Assert.That(Column(list, "Part Number"), Is.EqualTo(new[] { "C-100N" }));
+			getPN.PerformClick();
+			Assert.That(list.TotalRow, Is.EqualTo(3));
 			Find<ComboBox>(form, "m_CBFilter").Text = "Stock KO";
 			Assert.That(Column(list, "Part Number"), Is.EqualTo(new[] { "C-100N" }));
 			Find<ComboBox>(form, "m_CBFilter").Text = "Location";
