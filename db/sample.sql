@@ -1,5 +1,5 @@
 -- Sample data: a few parts, two PCBAs with their BOM, stock in normal, PT, on-order and reserved
--- places, one MFG order with one sent and one prepared delivery note, two users. PCBA-200's BOM
+-- places, one MFG order with one sent, one prepared and one Pater Noster (ToPT) delivery note, two users. PCBA-200's BOM
 -- names X-OLD1, a PN that the PartNumber table lacks (a wrong SC_PN).
 INSERT INTO `Case` VALUES ('0603', 'Chip 0603', 'SMD'), ('LQFP48', 'Quad flat pack 48 pins', 'SMD'), ('5MM', 'Radial 5 mm', 'THT');
 INSERT INTO `PartNumber` VALUES
@@ -21,7 +21,8 @@ INSERT INTO `Stock` (`ID`, `Part Number`, `Qty`, `Cabinet/Shelf`, `Drawer`, `Box
   (5, 'U-MCU1', 2, 'RES-PCBA-100', '', '', 0, 1, ''),
   (6, 'D-LED1', 10, 'A3', '1', '2', 0, 0, '');
 INSERT INTO `MFGorder` VALUES ('MO-1', 'PCBA-100', 3, 'AssemblyCo', 'PCBA', '2026-12-01');
-INSERT INTO `BL` VALUES ('DN-1', 'MO-1', 1, 0, 'First delivery'), ('DN-2', 'MO-1', 0, 0, 'Second delivery');
+INSERT INTO `BL` VALUES ('DN-1', 'MO-1', 1, 0, 'First delivery'), ('DN-2', 'MO-1', 0, 0, 'Second delivery'),
+  ('DN-3', 'MO-1', 0, 1, 'To the Pater Noster');
 INSERT INTO `BOMorder` (`DN N°`, `PN`, `Unitary Qty`, `Delivered Qty`, `Stock ID`, `SuppliedMFR`, `Returned`) VALUES
   ('DN-1', 'R-10K', 4, 14, 1, 0, 0),
   ('DN-1', 'C-100N', 2, 6, 3, 0, 0),

@@ -306,8 +306,8 @@ namespace EPDB_GalbelorPartDataBase
 
 		/// <summary>
 		/// Prepares the remaining quantity of the selected PN for the selected delivery note from
-		/// its standard stock rows (not PT, on order or reserved), oldest row first. x_bToPT moves
-		/// it into a new PT stock row instead (BOMorderPT).
+		/// the selected stock row, else from its standard stock rows (not PT, on order or reserved),
+		/// oldest row first. x_bToPT moves it into a new PT stock row instead (BOMorderPT).
 		/// </summary>
 		public void CheckPreparedPN(bool x_bToPT)
 		{
@@ -316,7 +316,9 @@ namespace EPDB_GalbelorPartDataBase
 			string strPN = Form.PartNumberSelected;
 			int iNeed = Form.RemainQuantity;
 			int iUnitary = UnitaryQty();
-			var stock = Request("SELECT `ID`, `Qty` FROM `Stock` WHERE `Part Number`=@p0 AND `Qty`>0 AND `On Order`=0 AND `Reserved`=0 AND `Cabinet/Shelf`<>'PT' ORDER BY `ID`", strPN);
+			int iStockID = Utils.StringToInt(Form.m_SqlListDelivery.GetData("Stock ID"));
+			var stock = iStockID > 0 ? Request("SELECT `ID`, `Qty` FROM `Stock` WHERE `ID`=@p0 AND `Qty`>0", iStockID)
+				: Request("SELECT `ID`, `Qty` FROM `Stock` WHERE `Part Number`=@p0 AND `Qty`>0 AND `On Order`=0 AND `Reserved`=0 AND `Cabinet/Shelf`<>'PT' ORDER BY `ID`", strPN);
 			if (iNeed <= 0 || stock.Rows.Count == 0)
 			{
 				MessageBox.Show(iNeed <= 0 ? "Nothing left to prepare for " + strPN : "No stock for " + strPN, "Check prepared PN");
@@ -343,7 +345,7 @@ namespace EPDB_GalbelorPartDataBase
 		}
 
 		/// <summary>
-		/// Returns the selected PN of the sent delivery notes (in "Sent only", of the selected one):
+		/// Returns the selected PN of the sent delivery notes (in the sent lists, of the line's one):
 		/// its lines are marked Returned and the quantity (the potential return, else the sent
 		/// quantity) goes back to the stock row it came from.
 		/// </summary>
@@ -355,7 +357,7 @@ namespace EPDB_GalbelorPartDataBase
 			int iQty = Form.PotentialReturned > 0 ? Form.PotentialReturned : Utils.StringToInt(Form.m_SqlListDelivery.GetData("In prep/Sent Qty"));
 			string strDNs = "SELECT `DN N°` FROM `BL` WHERE `Sent`=1 AND " + (Form.PotentialReturned > 0 ? "`MFG Order`=@p1" : "`DN N°`=@p2");
 			var lines = Request("SELECT `N°`, `Stock ID` FROM `BOMorder` WHERE `PN`=@p0 AND `Returned`=0 AND `SuppliedMFR`=0 AND `DN N°` IN (" + strDNs + ") ORDER BY `N°`",
-				strPN, Form.SelectedMFGOrder, Form.SelectedDN);
+				strPN, Form.SelectedMFGOrder, Form.m_SqlListDelivery.GetData("DN N°") ?? Form.SelectedDN);
 			if (lines.Rows.Count == 0 || iQty <= 0)
 				return;
 			foreach (DataRow line in lines.Rows)

@@ -720,7 +720,7 @@ namespace EPDB_GalbelorPartDataBase
 
             if (m_CBQtyFilter.Text == "All")
             {
-                string l_Dummy = "";
+                string l_Dummy = x_bCondOnDataTableCriteria ? "" : x_strConditionCriteria;
                 l_DataTable = m_ConnectedDataBase.SendRequest(l_Request);
                 l_DataTable = Tools.ManageDataTable.ConvertToInt64(l_DataTable);
                 l_DataTable.Merge(DataTableSent(l_Dummy), false, MissingSchemaAction.Add);

@@ -25,7 +25,7 @@ namespace EPDB_GalbelorPartDataBase.Tests
 						form.Controls["m_TBPassword"].Text = m_strUser;
 						((Button)form.Controls["m_BtnOk"]).PerformClick();
 					}
-					else if (!(form is MainForm))
+					else if (form.Modal)
 						form.Close();
 				}
 			};
@@ -41,6 +41,14 @@ namespace EPDB_GalbelorPartDataBase.Tests
 			x_Main.CloseAlert = false;
 			foreach (var form in Application.OpenForms.Cast<Form>().ToList())
 				form.Close();
+		}
+
+		/// <summary>Empties every table and loads db/sample.sql again, for the tests that change data.</summary>
+		protected static void ReloadSampleData(ManageDataBase x_DataBase)
+		{
+			foreach (System.Data.DataRow row in x_DataBase.SendRequest("SHOW TABLES").Rows)
+				x_DataBase.SendRequest("TRUNCATE TABLE `" + row[0] + "`");
+			x_DataBase.SendRequest(System.IO.File.ReadAllText(System.IO.Path.Combine(TestContext.CurrentContext.TestDirectory, "..", "..", "..", "..", "db", "sample.sql")));
 		}
 
 		/// <summary>A control of the form, by its name.</summary>
