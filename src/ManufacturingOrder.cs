@@ -742,6 +742,9 @@ namespace EPDB_GalbelorPartDataBase
                 l_strConditions = l_strConditions.Replace("`On Order`='1'", " `On Order`=true");
                 l_strConditions = l_strConditions.Replace("`Reserved`='0'", " `Reserved`=false");
                 l_strConditions = l_strConditions.Replace("`Reserved`='1'", " `Reserved`=true");
+                l_strConditions = l_strConditions.Replace("`Cabinet/Shelf`!='PT'", " `Location` NOT LIKE '%PT%'");
+                l_strConditions = l_strConditions.Replace("`Cabinet/Shelf`='PT'", " `Location` LIKE '%PT%'");
+                l_strConditions = l_strConditions.Replace("`Cabinet/Shelf`", " `Location`");
                 try
                 {
                     l_DataTable = l_DataTable.Select(l_strConditions).Any() ? l_DataTable.Select(l_strConditions).CopyToDataTable()

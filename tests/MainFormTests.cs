@@ -37,10 +37,10 @@ namespace EPDB_GalbelorPartDataBase.Tests
 
 		protected void Stop(MainForm x_Main)
 		{
-			m_Timer.Stop();
 			x_Main.CloseAlert = false;
 			foreach (var form in Application.OpenForms.Cast<Form>().ToList())
 				form.Close();
+			m_Timer.Stop();
 		}
 
 		/// <summary>Empties every table and loads db/sample.sql again, for the tests that change data.</summary>
