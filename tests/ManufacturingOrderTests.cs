@@ -112,6 +112,11 @@ namespace EPDB_GalbelorPartDataBase.Tests
 			var filter = Find<ComboBox>(m_Form, "m_CBFilter");
 			var criteria = Find<ComboBox>(m_Form, "m_CBCriteria");
 			var text = Find<TextBox>(m_Form, "m_TBCriteria");
+			m_List.GoToRow(2);
+			Click("m_PanelBottom", "get PN (S+DClic)");
+			Assert.That(Column("Part Number"), Is.EqualTo(new[] { "R-10K" }));
+			Click("m_PanelBottom", "Clear filter (S+DClic)");
+			Assert.That(m_List.TotalRow, Is.EqualTo(3));
 			filter.Text = "Qty KO";
 			Assert.That(Column("Part Number"), Is.EqualTo(new[] { "U-MCU1" }));
 			filter.Text = "Qty OK";
