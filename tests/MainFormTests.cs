@@ -51,6 +51,18 @@ namespace EPDB_GalbelorPartDataBase.Tests
 			x_DataBase.SendRequest(System.IO.File.ReadAllText(System.IO.Path.Combine(TestContext.CurrentContext.TestDirectory, "..", "..", "..", "..", "db", "sample.sql")));
 		}
 
+		/// <summary>The values of one column of the list.</summary>
+		protected static string[] Column(GUI.SqlList x_List, string x_strColumn)
+		{
+			return ManageDataTable.DataColumn(x_List.CurrentDataTable, x_strColumn);
+		}
+
+		/// <summary>The button of the panel that bears this text.</summary>
+		protected static Button ButtonOf(Control x_Panel, string x_strText)
+		{
+			return x_Panel.Controls.OfType<Button>().First(b => b.Text == x_strText);
+		}
+
 		/// <summary>A control of the form, by its name.</summary>
 		protected static T Find<T>(Form x_Form, string x_strName) where T : Control
 		{
@@ -113,15 +125,15 @@ namespace EPDB_GalbelorPartDataBase.Tests
 			main.m_TBUsernameGBCrypt.Text = "admin";
 			main.m_TBPasswordGBCrypt.Text = "admin";
 			main.m_tabControl.SelectedTab = main.m_TabPageAdmin;
-			main.m_PanelBtnAdmin.Controls.OfType<Button>().First(b => b.Text == "Crypt password").PerformClick();
+			ButtonOf(main.m_PanelBtnAdmin, "Crypt password").PerformClick();
 			var db = new ManageDataBase(main.Params.LogInInformation);
 			Assert.That(main.m_TBPasswordCryptedGBCrypt.Text, Is.EqualTo(db.SendRequest("SELECT `Password` FROM `users` WHERE `Username`='admin'").Rows[0][0]));
 			main.m_TBUsernameGBUser.Text = "designer";
-			main.m_PanelBtnAdmin.Controls.OfType<Button>().First(b => b.Text == "Set/Unset admin").PerformClick();
+			ButtonOf(main.m_PanelBtnAdmin, "Set/Unset admin").PerformClick();
 			Assert.That(db.SendRequest("SELECT `Admin` FROM `users` WHERE `Username`='designer'").Rows[0][0], Is.EqualTo(true));
-			main.m_PanelBtnAdmin.Controls.OfType<Button>().First(b => b.Text == "Set/Unset admin").PerformClick();
+			ButtonOf(main.m_PanelBtnAdmin, "Set/Unset admin").PerformClick();
 			main.m_TBTableGBTable.Text = "users";
-			main.m_PanelBtnAdmin.Controls.OfType<Button>().First(b => b.Text == "Open table").PerformClick();
+			ButtonOf(main.m_PanelBtnAdmin, "Open table").PerformClick();
 			Assert.That(main.FormTableViewer.List.TotalRow, Is.EqualTo(2));
 			Stop(main);
 		}

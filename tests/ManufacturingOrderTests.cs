@@ -36,12 +36,12 @@ namespace EPDB_GalbelorPartDataBase.Tests
 
 		private string[] Column(string x_strColumn)
 		{
-			return ManageDataTable.DataColumn(m_List.CurrentDataTable, x_strColumn);
+			return Column(m_List, x_strColumn);
 		}
 
 		private void Click(string x_strPanel, string x_strText)
 		{
-			Find<Panel>(m_Form, x_strPanel).Controls.OfType<Button>().First(b => b.Text == x_strText).PerformClick();
+			ButtonOf(Find<Panel>(m_Form, x_strPanel), x_strText).PerformClick();
 		}
 
 		private string Value(string x_strRequest)
@@ -51,14 +51,14 @@ namespace EPDB_GalbelorPartDataBase.Tests
 
 		private void SelectDN(string x_strDN)
 		{
-			m_MfrList.GoToRow(ManageDataTable.DataColumn(m_MfrList.CurrentDataTable, "DN N°").ToList().IndexOf(x_strDN), true);
+			m_MfrList.GoToRow(Column(m_MfrList, "DN N°").ToList().IndexOf(x_strDN), true);
 			Assert.That(m_Form.SelectedDN, Is.EqualTo(x_strDN));
 		}
 
 		[Test]
 		public void PrepareDeleteSupplySendAndReturnPNs()
 		{
-			Assert.That(ManageDataTable.DataColumn(m_MfrList.CurrentDataTable, "DN N°"), Is.EqualTo(new[] { "DN-1", "DN-2", "DN-3" }));
+			Assert.That(Column(m_MfrList, "DN N°"), Is.EqualTo(new[] { "DN-1", "DN-2", "DN-3" }));
 			Assert.That(m_Mode.Text, Is.EqualTo("Synthesis"));
 			Assert.That(Column("Remaining Qty to prepare"), Is.EqualTo(new[] { "2", "0", "-2" }));
 

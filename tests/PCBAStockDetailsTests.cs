@@ -10,11 +10,6 @@ namespace EPDB_GalbelorPartDataBase.Tests
 
 	public class PCBAStockDetailsTests : AppStart
 	{
-		private static string[] Column(SqlList x_List, string x_strColumn)
-		{
-			return ManageDataTable.DataColumn(x_List.CurrentDataTable, x_strColumn);
-		}
-
 		[Test]
 		public void ModesFiltersAndExportOfPCBA100()
 		{
@@ -35,7 +30,7 @@ namespace EPDB_GalbelorPartDataBase.Tests
 
 			string file = Path.Combine(TestContext.CurrentContext.WorkDirectory, "PCBA", "PCBA-100", "Stock", "PCBA-100_Stock.xlsx");
 			File.Delete(file);
-			Find<Panel>(form, "m_PanelBottomBtn").Controls.OfType<Button>().First(b => b.Text == "Export").PerformClick();
+			ButtonOf(Find<Panel>(form, "m_PanelBottomBtn"), "Export").PerformClick();
 			using (var book = new XLWorkbook(file))
 			{
 				var sheet = book.Worksheet(1);
@@ -46,7 +41,7 @@ namespace EPDB_GalbelorPartDataBase.Tests
 
 			mode.Text = "Stock details";
 			Assert.That(Column(list, "Location"), Is.EquivalentTo(new[] { "A2 / 1 / 1", "PT / 1 / 4", "A1 / 2 / 3" }));
-			var getPN = Find<Panel>(form, "m_PanelBottomBtn").Controls.OfType<Button>().First(b => b.Text == "get PN (S+DClic)");
+			var getPN = ButtonOf(Find<Panel>(form, "m_PanelBottomBtn"), "get PN (S+DClic)");
 			getPN.PerformClick();
 			Assert.That(Column(list, "Part Number"), Is.EqualTo(new[] { "C-100N" }));
 			getPN.PerformClick();
