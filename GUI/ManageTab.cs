@@ -87,7 +87,7 @@ namespace GUI
 			m_Filter.Apply = () => x_Params.RefreshAction?.Invoke();
 			m_Page.Controls.Add(m_Filter);
 
-			m_Choices = x_Params.Choices.Select((c, i) => new RadioButton { Text = c, AutoSize = true, Checked = c == "All", Location = new Point(m_Filter.Right + 10 + i * 90, 20) }).ToArray();
+			m_Choices = x_Params.Choices.Select((c, i) => new RadioButton { Text = c, Size = new Size(85, 20), Checked = c == "All", Location = new Point(m_Filter.Right + 10 + i * 90, m_Filter.Top) }).ToArray();
 			foreach (var choice in m_Choices)
 			{
 				choice.CheckedChanged += (sender, e) => { if (((RadioButton)sender).Checked) x_Params.RefreshParamsAction?.Invoke(); };

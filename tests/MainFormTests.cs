@@ -93,7 +93,10 @@ namespace EPDB_GalbelorPartDataBase.Tests
 			Assert.That(main.MTabMPN.GetList().TotalRow, Is.EqualTo(4));
 			Assert.That(main.MTabCase.GetList().TotalRow, Is.EqualTo(3));
 
-			var stock = main.m_tabControl.TabPages["m_tabPN"].Controls.OfType<RadioButton>().First(r => r.Text == "Stock");
+			var choices = main.m_tabControl.TabPages["m_tabPN"].Controls.OfType<RadioButton>().ToArray();
+			var user = main.m_tabControl.TabPages["m_tabPN"].Controls.OfType<LinkLabel>().Single();
+			Assert.That(choices.Where(c => c.Bounds.IntersectsWith(user.Bounds) || choices.Any(o => o != c && o.Bounds.IntersectsWith(c.Bounds))), Is.Empty);
+			var stock = choices.First(r => r.Text == "Stock");
 			stock.Checked = true;
 			Assert.That(main.MTabPN.GetList().CurrentDataTable.Columns.Contains("Stock Qty"), Is.True);
 			main.MTabPN.SetFilterValue("PartNumber", "Short Description", "Resistor");
