@@ -818,7 +818,7 @@ namespace EPDB_GalbelorPartDataBase
             ExportExcel l_Export = null;
             Dictionary<string, string> l_dictionnaryWildChar = InitDictionnaryWildChar();
 
-            DataTable l_DataTable = m_SqlListPCBAStock.CurrentDataTable;
+            DataTable l_DataTable = m_SqlListPCBAStock.CurrentDataTable.Copy();
 
             switch (m_CBQtyFilter.Text)
             {
@@ -889,6 +889,7 @@ namespace EPDB_GalbelorPartDataBase
             dicWildChar.Add("$PCBDesc", m_RequestSimplifier.DataPCBA(PCBASelected, "Description"));
             dicWildChar.Add("$CurrentPCB", PCBASelected);
             dicWildChar.Add("$UserFilter", m_userFilter);
+            dicWildChar.Add("$Date", Global.CurrentDate);
             return dicWildChar;
         }
 

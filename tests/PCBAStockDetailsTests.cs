@@ -1,9 +1,12 @@
 namespace EPDB_GalbelorPartDataBase.Tests
 {
+	using System.Data;
 	using System.IO;
 	using System.Linq;
 	using System.Windows.Forms;
 	using ClosedXML.Excel;
+	using DocumentFormat.OpenXml.Packaging;
+	using DocumentFormat.OpenXml.Spreadsheet;
 	using GUI;
 	using NUnit.Framework;
 	using Tools;
@@ -30,14 +33,19 @@ namespace EPDB_GalbelorPartDataBase.Tests
 
 			string file = Path.Combine(TestContext.CurrentContext.WorkDirectory, "PCBA", "PCBA-100", "Stock", "PCBA-100_Stock.xlsx");
 			File.Delete(file);
+			var columns = list.CurrentDataTable.Columns.Cast<DataColumn>().Select(c => c.ColumnName).ToArray();
 			ButtonOf(Find<Panel>(form, "m_PanelBottomBtn"), "Export").PerformClick();
+			Assert.That(list.CurrentDataTable.Columns.Cast<DataColumn>().Select(c => c.ColumnName), Is.EqualTo(columns));
 			using (var book = new XLWorkbook(file))
 			{
 				var sheet = book.Worksheet(1);
 				Assert.That(sheet.Cell(1, 2).GetString(), Is.EqualTo("PCBA-100"));
-				Assert.That(sheet.Cell(7, 2).GetString(), Is.EqualTo("Part Number"));
-				Assert.That(sheet.Cell(10, 2).GetString(), Is.EqualTo("U-MCU1"));
+				Assert.That(sheet.Cell(5, 2).GetString(), Is.EqualTo("Part Number"));
+				Assert.That(sheet.Cell(8, 2).GetString(), Is.EqualTo("U-MCU1"));
+				Assert.That(sheet.CellsUsed().Select(c => c.GetString()), Has.None.Contains("$"));
 			}
+			using (var doc = SpreadsheetDocument.Open(file, false))
+				Assert.That(doc.WorkbookPart.WorksheetParts.Single().Worksheet.Descendants<OddHeader>().Single().Text, Does.Not.Contain("$"));
 
 			mode.Text = "Stock details";
 			Assert.That(Column(list, "Location"), Is.EquivalentTo(new[] { "A2 / 1 / 1", "PT / 1 / 4", "A1 / 2 / 3" }));
