@@ -541,9 +541,10 @@ namespace EPDB_GalbelorPartDataBase
                     break;
                 case "Stock Level %":
                     // The typed value multiplies the stock quantity: 0.2 with a Stock Qty of 500
-                    // keeps rows whose remaining quantity is below 100.
+                    // keeps rows whose remaining quantity is below 100. "Stock sum" names that
+                    // column "Stock Sum".
                     if (m_TBCriteria.Text != "")
-                        strSearch = "`Remaining Stock Qty` < " + m_TBCriteria.Text + " * `Stock Qty`";
+                        strSearch = "`Remaining Stock Qty` < " + m_TBCriteria.Text + (m_CBQtyFilter.Text == "Stock sum" ? " * `Stock Sum`" : " * `Stock Qty`");
                     break;
             }
 

@@ -30,6 +30,11 @@ namespace EPDB_GalbelorPartDataBase.Tests
 			Assert.That(Column(list, "Remaining Stock Qty"), Is.EqualTo(new[] { "-1", "108", "-3" }));
 			qty.Text = "x";
 			Assert.That(qty.Text, Is.EqualTo("3"));
+			Find<TextBox>(form, "m_TBCriteria").Text = "0.5";
+			Find<ComboBox>(form, "m_CBFilter").Text = "Stock Level %";
+			Assert.That(Column(list, "Remaining Stock Qty"), Is.EqualTo(new[] { "-1", "-3" }));
+			Find<TextBox>(form, "m_TBCriteria").Text = "";
+			Find<ComboBox>(form, "m_CBFilter").Text = "Part Number";
 
 			string file = Path.Combine(TestContext.CurrentContext.WorkDirectory, "PCBA", "PCBA-100", "Stock", "PCBA-100_Stock.xlsx");
 			File.Delete(file);
