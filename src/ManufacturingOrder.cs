@@ -876,7 +876,7 @@ namespace EPDB_GalbelorPartDataBase
                 default:
                     if (m_CBFilter.Text.Contains("Stock Level KO %"))
                     {
-                        l_ss_Cond = String.Format("(`Required Qty`-`In prep/Sent Qty`)>{0}*`Stock Qty`", (100 - l_StockLevel) / 100);
+                        l_ss_Cond = String.Format(System.Globalization.CultureInfo.InvariantCulture, "(`Required Qty`-`In prep/Sent Qty`)>{0}*`Stock Qty`", (100 - l_StockLevel) / 100);
                         l_strFilter = "Stock Level KO > " + m_txtStockLevel.Text + "%";
                     }
                     else if (m_CBFilter.Text.Contains("Stock Level KO"))

@@ -1,7 +1,9 @@
 namespace EPDB_GalbelorPartDataBase.Tests
 {
+	using System.Globalization;
 	using System.IO;
 	using System.Linq;
+	using System.Threading;
 	using System.Windows.Forms;
 	using ClosedXML.Excel;
 	using GUI;
@@ -124,6 +126,11 @@ namespace EPDB_GalbelorPartDataBase.Tests
 			Find<TextBox>(m_Form, "m_txtStockLevel").Text = "10";
 			filter.Text = "Stock Level KO (>crit)";
 			Assert.That(Column("Part Number"), Is.EqualTo(new[] { "U-MCU1", "C-100N" }));
+			var culture = Thread.CurrentThread.CurrentCulture;
+			Thread.CurrentThread.CurrentCulture = new CultureInfo("fr-FR");
+			filter.Text = "Stock Level KO % (>crit)";
+			Thread.CurrentThread.CurrentCulture = culture;
+			Assert.That(Column("Part Number"), Is.EqualTo(new[] { "U-MCU1" }));
 			filter.Text = "";
 			Find<CheckBox>(m_Form, "m_CheckBoxPaterNoster").CheckState = CheckState.Unchecked;
 			Assert.That(Column("Stock Qty"), Is.EqualTo(new[] { "0", "5", "100" }));
