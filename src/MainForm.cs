@@ -163,7 +163,7 @@ namespace EPDB_GalbelorPartDataBase
 					// overlapping events resize at most once per real change.
 					ResizeEnd += (sender, e) => ResizeTab();
 					Load += (sender, e) => ResizeTab();
-					FormClosing += (sender, x_FormClosed) => { CloseMain(x_FormClosed); Utils.DefaultCursor(); };
+					FormClosing += (sender, e) => { CloseMain(e); Utils.DefaultCursor(); };
 					SizeChanged += (sender, e) => { if (WindowState == FormWindowState.Maximized) ResizeTab(); };
 					m_tabControl.SelectedIndexChanged += (sender, e) => { ResizeTab(); RefreshCurrentList(); };
 
@@ -195,10 +195,10 @@ namespace EPDB_GalbelorPartDataBase
 		internal string GetVersion()
 		{
 			var app = FileVersionInfo.GetVersionInfo(Assembly.GetExecutingAssembly().Location);
-			var last = Thread.GetDomain().GetAssemblies().First(x => x.FullName.StartsWith("Tools")).GetName().Version;
-			var last2 = Thread.GetDomain().GetAssemblies().First(x => x.FullName.StartsWith("GUI")).GetName().Version;
-			var last3 = new int[] { app.FilePrivatePart, last.MinorRevision, last2.MinorRevision }.Max();
-			return string.Format("{0}.{1}.{2}.{3}", app.FileMajorPart, app.FileMinorPart, app.FileBuildPart, last3);
+			var toolsVersion = Thread.GetDomain().GetAssemblies().First(x => x.FullName.StartsWith("Tools")).GetName().Version;
+			var guiVersion = Thread.GetDomain().GetAssemblies().First(x => x.FullName.StartsWith("GUI")).GetName().Version;
+			var revision = new int[] { app.FilePrivatePart, toolsVersion.MinorRevision, guiVersion.MinorRevision }.Max();
+			return string.Format("{0}.{1}.{2}.{3}", app.FileMajorPart, app.FileMinorPart, app.FileBuildPart, revision);
 		}
 
 		/// <summary>
@@ -406,8 +406,6 @@ namespace EPDB_GalbelorPartDataBase
 		/// </summary>
 		public void ChangeUserName(string x_strUserName)
 		{
-			var actual = m_tabControl.SelectedIndex;
-
 			string str = @"Log as : ";
 
 			if (MTabPN != null)
