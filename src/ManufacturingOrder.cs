@@ -600,7 +600,7 @@ namespace EPDB_GalbelorPartDataBase
         /// Update sql list.
         /// </summary>
         /// <param name="x_strCondition"></param>
-        private void UpdateSqlList(string x_strCondition = "", string x_strConditionCriteria = "", bool x_bCondOnDataTableCriteria = false, [System.Runtime.CompilerServices.CallerLineNumber] int l_lineNumber = 0)
+        private void UpdateSqlList(string x_strCondition = "", string x_strConditionCriteria = "", bool x_bCondOnDataTableCriteria = false, [System.Runtime.CompilerServices.CallerLineNumber] int x_lineNumber = 0)
         {
             Tools.Utils.WaitCursor();
 
@@ -645,7 +645,7 @@ namespace EPDB_GalbelorPartDataBase
                     m_SqlListDelivery.Params = m_ParamsListReturned.SqlList;
                     break;
                 default:
-                    MessageBox.Show(string.Format("Error switch for Qty list (ManufacturingOrder.cs at line {0})", l_lineNumber),
+                    MessageBox.Show(string.Format("Error switch for Qty list (ManufacturingOrder.cs at line {0})", x_lineNumber),
                                     "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
                     break;
             }
@@ -671,7 +671,7 @@ namespace EPDB_GalbelorPartDataBase
                 l_DataTable.PrimaryKey = new DataColumn[] { l_DataTable.Columns["Part Number"] };
                 l_DataTable = Tools.ManageDataTable.ConvertToInt64(l_DataTable);
 
-                l_DataTableStock = m_StockManagement.SumStockPN(Tools.ManageDataTable.DataColumn(l_DataTable, "Part Number"), getExtraFilter());
+                l_DataTableStock = m_StockManagement.SumStockPN(Tools.ManageDataTable.DataColumn(l_DataTable, "Part Number"), GetExtraFilter());
                 l_DataTableStock.PrimaryKey = new DataColumn[] { l_DataTableStock.Columns["Part Number"] };
                 l_DataTableStock = Tools.ManageDataTable.ConvertToInt64(l_DataTableStock);
 
@@ -720,12 +720,12 @@ namespace EPDB_GalbelorPartDataBase
 
             if (m_CBQtyFilter.Text == "All")
             {
-                string l_Dummy = x_bCondOnDataTableCriteria ? "" : x_strConditionCriteria;
+                string l_strCriteriaCondition = x_bCondOnDataTableCriteria ? "" : x_strConditionCriteria;
                 l_DataTable = m_ConnectedDataBase.SendRequest(l_Request);
                 l_DataTable = Tools.ManageDataTable.ConvertToInt64(l_DataTable);
-                l_DataTable.Merge(DataTableSent(l_Dummy), false, MissingSchemaAction.Add);
-                l_DataTable.Merge(DataTableInPrep(l_Dummy), false, MissingSchemaAction.Add);
-                l_DataTable.Merge(DataTableSupplied(l_Dummy), false, MissingSchemaAction.Add);
+                l_DataTable.Merge(DataTableSent(l_strCriteriaCondition), false, MissingSchemaAction.Add);
+                l_DataTable.Merge(DataTableInPrep(l_strCriteriaCondition), false, MissingSchemaAction.Add);
+                l_DataTable.Merge(DataTableSupplied(l_strCriteriaCondition), false, MissingSchemaAction.Add);
                 l_DataTable = Tools.ManageDataTable.SetDefaultValue(l_DataTable);
             }
 
@@ -752,7 +752,7 @@ namespace EPDB_GalbelorPartDataBase
                 }
                 catch (Exception e)
                 {
-                    MessageBox.Show(string.Format("Stock list error (ManufacturingOrder.cs at line {0}) in SQL condition : {1}", l_lineNumber, e.Message),
+                    MessageBox.Show(string.Format("Stock list error (ManufacturingOrder.cs at line {0}) in SQL condition : {1}", x_lineNumber, e.Message),
                                     "SQL request error", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 }
             }
@@ -768,7 +768,7 @@ namespace EPDB_GalbelorPartDataBase
                 }
                 catch (Exception e)
                 {
-                    MessageBox.Show(string.Format("Criteria list error (ManufacturingOrder.cs at line {0}) in SQL condition : {1}", l_lineNumber, e.Message),
+                    MessageBox.Show(string.Format("Criteria list error (ManufacturingOrder.cs at line {0}) in SQL condition : {1}", x_lineNumber, e.Message),
                                     "SQL request error", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 }
             }
@@ -798,7 +798,7 @@ namespace EPDB_GalbelorPartDataBase
             Tools.Utils.DefaultCursor();
         }
 
-        internal Tools.ManageStock.ExtraFilter getExtraFilter()
+        internal Tools.ManageStock.ExtraFilter GetExtraFilter()
         {
             return new Tools.ManageStock.ExtraFilter
             {
@@ -813,7 +813,7 @@ namespace EPDB_GalbelorPartDataBase
         private string m_userFilter = "";
         private bool m_clearCriteria = true;
         private bool m_updateMask = false;
-        private void UpdateFilter(bool x_keepRow=false, [System.Runtime.CompilerServices.CallerLineNumber] int l_lineNumber = 0)
+        private void UpdateFilter(bool x_keepRow=false, [System.Runtime.CompilerServices.CallerLineNumber] int x_lineNumber = 0)
         {
             int l_SelectedListRow = m_SqlListDelivery.CurrentRowSelect;
             int l_TotalRow = m_SqlListDelivery.TotalRow;
@@ -833,29 +833,29 @@ namespace EPDB_GalbelorPartDataBase
             }
 
             string l_ss_CondCriteria = "";
-            bool x_condOnDataTableCriteria = true;
+            bool l_condOnDataTableCriteria = true;
             switch (m_CBCriteria.Text)
             {
                 case "Part Number":
                     if (m_TBCriteria.Text != "")
                         l_ss_CondCriteria = Tools.MySQLRequestCreator.CreateCondition(new Tools.Condition() { Table = "PartNumber", Restriction = "Part Number=" + m_TBCriteria.Text });
-                    x_condOnDataTableCriteria = false;
+                    l_condOnDataTableCriteria = false;
                     m_userFilter = l_ss_CondCriteria;
                     break;
                 case "Description":
                     if (m_TBCriteria.Text != "")
                         l_ss_CondCriteria = Tools.MySQLRequestCreator.CreateCondition(new Tools.Condition() { Table = "PartNumber", Restriction = "Short Description=" + m_TBCriteria.Text });
-                    x_condOnDataTableCriteria = false;
+                    l_condOnDataTableCriteria = false;
                     m_userFilter = l_ss_CondCriteria;
                     break;
                 case "Location":
                     if (m_TBCriteria.Text != "")
                         l_ss_CondCriteria = Tools.MySQLRequestCreator.CreateCondition(new Tools.Condition() { Table = "", Restriction = "Location=" + m_TBCriteria.Text });
-                    x_condOnDataTableCriteria = true;
+                    l_condOnDataTableCriteria = true;
                     m_userFilter = l_ss_CondCriteria;
                     break;
                 default:
-                    MessageBox.Show(string.Format("Error Criteria List (ManufacturingOrder.cs at line {0}).\nCan't export the list", l_lineNumber),
+                    MessageBox.Show(string.Format("Error Criteria List (ManufacturingOrder.cs at line {0}).\nCan't export the list", x_lineNumber),
                                     "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
                     break;
             }
@@ -891,7 +891,7 @@ namespace EPDB_GalbelorPartDataBase
             else m_userFilter = l_strFilter;
 
             List<Tools.Condition> l_extraConditionList = new List<Tools.Condition>();
-            string l_extraConditionLeftPartStr = m_StockManagement.CreateExtraCondition(l_extraConditionList, getExtraFilter());
+            string l_extraConditionLeftPartStr = m_StockManagement.CreateExtraCondition(l_extraConditionList, GetExtraFilter());
             string l_extraConditionStr = Tools.MySQLRequestCreator.CreateCondition(l_extraConditionList.ToArray(), true)
                                          + l_extraConditionLeftPartStr;
             if (l_extraConditionStr != "")
@@ -916,7 +916,7 @@ namespace EPDB_GalbelorPartDataBase
             }
             // Make condition with or without criteria
             if (l_ss_Cond != "" || l_ss_CondCriteria != "")
-                UpdateSqlList(l_ss_Cond, l_ss_CondCriteria, x_condOnDataTableCriteria);
+                UpdateSqlList(l_ss_Cond, l_ss_CondCriteria, l_condOnDataTableCriteria);
             else
                 UpdateSqlList();
             
@@ -968,12 +968,12 @@ namespace EPDB_GalbelorPartDataBase
         {
 
             String l_strParenthesingValuesDN = "in(";
-            String[] l_astrMFGorders = (SelectedMFGOrder == null) ? new string[0] : m_RequestSimplifier.GetDNFromMfgOrder(this.SelectedMFGOrder, x_strCondition);
-            l_strParenthesingValuesDN += (l_astrMFGorders.Length == 0) ? "'[Error no DN Selected]'" : "";
-            for (int i = 0; i < l_astrMFGorders.Length; i++)
+            String[] l_astrDNs = (SelectedMFGOrder == null) ? new string[0] : m_RequestSimplifier.GetDNFromMfgOrder(this.SelectedMFGOrder, x_strCondition);
+            l_strParenthesingValuesDN += (l_astrDNs.Length == 0) ? "'[Error no DN Selected]'" : "";
+            for (int i = 0; i < l_astrDNs.Length; i++)
             {
-                l_strParenthesingValuesDN += "'" + l_astrMFGorders[i] + "'";
-                if (i != l_astrMFGorders.Length - 1)
+                l_strParenthesingValuesDN += "'" + l_astrDNs[i] + "'";
+                if (i != l_astrDNs.Length - 1)
                 {
                     l_strParenthesingValuesDN += ",";
                 }
@@ -987,7 +987,6 @@ namespace EPDB_GalbelorPartDataBase
         private DataTable DataTableSent(String x_condition = "")
         {
             DataTable l_DataTable;
-            Tools.ParamsSqlList l_SqlParam = m_ParamsListSentOnly.SqlList;
             string l_strReq = Tools.MySQLRequestCreator.SelectInMultitable(m_ParamsListSentOnly.SqlList);
             if (x_condition != "") l_strReq = l_strReq.Replace("WHERE", "WHERE " + x_condition + " AND ").TrimEnd(new char[] { 'D', 'N', 'A' });
             l_strReq = ManageSpecialChar(l_strReq);
@@ -1021,11 +1020,11 @@ namespace EPDB_GalbelorPartDataBase
             return Tools.ManageDataTable.ConvertToInt64(l_DataTable);
         }
 
-        public void ExportCurrentTable([System.Runtime.CompilerServices.CallerLineNumber] int l_lineNumber = 0)
+        public void ExportCurrentTable([System.Runtime.CompilerServices.CallerLineNumber] int x_lineNumber = 0)
         {
             Tools.ExportExcel l_ExportParams = null;
             System.Data.DataTable l_DataTableToExport = m_SqlListDelivery.CurrentDataTable.Copy();
-            Dictionary<String, String> l_Dictionnary = IniDictionnaryWildChar();
+            Dictionary<String, String> l_Dictionnary = InitDictionnaryWildChar();
             String l_strFileName = "Error";
 
             switch (m_CBQtyFilter.Text)
@@ -1108,7 +1107,7 @@ namespace EPDB_GalbelorPartDataBase
                     l_strFileName = PCBASelected + "_Stock_Returned_ODR" + SelectedMFGOrder;
                     break;
                 default:
-                    MessageBox.Show(string.Format("Error Qty List (ManufacturingOrder.cs at line {0}).\nCan't export the list", l_lineNumber),
+                    MessageBox.Show(string.Format("Error Qty List (ManufacturingOrder.cs at line {0}).\nCan't export the list", x_lineNumber),
                                     "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
                     break;
             }
@@ -1241,7 +1240,7 @@ namespace EPDB_GalbelorPartDataBase
                 m_DictionnaryEnBtn[m_CBQtyFilter.Text].Invoke();
         }
 
-        private Dictionary<String, String> IniDictionnaryWildChar()
+        private Dictionary<String, String> InitDictionnaryWildChar()
         {
             Dictionary<String, String> l_DictionnaryWildChar = new Dictionary<string, string>();
             l_DictionnaryWildChar.Add("$MFGName", m_SqlListMfr.GetData("MFG Name"));
@@ -1602,7 +1601,7 @@ namespace EPDB_GalbelorPartDataBase
 
         private void PrintPreparePTStock(System.Data.DataTable x_DataTableToExport,string x_userFilter)
         {
-            Dictionary<String, String> l_Dictionnary = IniDictionnaryWildChar();
+            Dictionary<String, String> l_Dictionnary = InitDictionnaryWildChar();
             Tools.ExportExcel l_ExportParams = Tools.Utils.ChangeExcelParam(m_ExcelParamsDN, l_Dictionnary);
             l_ExportParams.LeftHeaderPDF = "PT Stock Prepared for DN N°" + SelectedDN + " / ORDER N°" + SelectedMFGOrder;
             l_ExportParams.WidthColumn = new float[] { 25, 60, 10, 10, 11, 35, 20, 00, 00 };
