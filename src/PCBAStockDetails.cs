@@ -5,8 +5,8 @@
  * the events. UpdateParams chooses a query set from the qty-filter dropdown, fills the SQL
  * placeholders through ManageSpecialChar, fetches and merges tables, and passes the result to
  * RefreshLists. RefreshLists filters that table in memory with DataTable.Select and reloads the
- * upper grid. The updateMask flag, the search-mode toggle and m_userFilter are shared across these
- * steps, and ExportCurrentTable writes whatever the lower grid holds.
+ * upper grid. The m_updateMask flag, the search-mode toggle and m_userFilter are shared across
+ * these steps, and ExportCurrentTable writes whatever the lower grid holds.
  */
 using System;
 using System.Collections.Generic;
@@ -332,9 +332,8 @@ namespace EPDB_GalbelorPartDataBase
             m_txtReservedCriteria.Location = new Point(m_txtOnOrderCriteria.Location.X, m_CheckBoxOnOrder.Location.Y + 20);
             m_CheckBoxReserved.Location = new Point(m_CheckBoxOnOrder.Location.X, m_txtReservedCriteria.Location.Y + 2);
             m_CheckBoxPaterNoster.Location = new Point(m_CheckBoxReserved.Location.X - iInterX - m_CheckBoxPaterNoster.Size.Width, m_CheckBoxReserved.Location.Y);
-            // Both array entries are equal, so the grid simply starts at the bottom edge of the
-            // criteria box.
-            m_SqlListPCBAStock.Location = new Point(0, (new int[] { m_TBCriteria.Location.Y + m_TBCriteria.Height, m_TBCriteria.Location.Y + m_TBCriteria.Height }).Max());
+            // The grid starts at the bottom edge of the criteria box.
+            m_SqlListPCBAStock.Location = new Point(0, m_TBCriteria.Location.Y + m_TBCriteria.Height);
             m_SqlListPCBAStock.AdjustSize(new Size(Size.Width, 500));
             m_PanelBottomBtn.Location = new Point(0, m_SqlListPCBAStock.Location.Y + m_SqlListPCBAStock.Size.Height);
         }
@@ -384,16 +383,16 @@ namespace EPDB_GalbelorPartDataBase
             // differ between modes.
             m_CBQtyFilter.SelectedIndexChanged += delegate (object sender, EventArgs e) { UpdateParams(); };
 
-            // Location forces Pater Noster to Indeterminate and locks it; updateMask keeps that
+            // Location forces Pater Noster to Indeterminate and locks it; m_updateMask keeps that
             // box's handler from reloading, so the single reload below does the work.
             m_CBFilter.SelectedIndexChanged += delegate (object sender, EventArgs e)
             {
                 if (m_CBFilter.Text == "Location")
                 {
-                    updateMask = true;
+                    m_updateMask = true;
                     m_CheckBoxPaterNoster.CheckState = CheckState.Indeterminate;
                     m_CheckBoxPaterNoster.Enabled = false;
-                    updateMask = false;
+                    m_updateMask = false;
                 }
                 else
                 {
@@ -420,19 +419,19 @@ namespace EPDB_GalbelorPartDataBase
                 }
             };
             // Checking any of the three stock boxes sets the other two to Indeterminate;
-            // updateMask stops those changes from reloading on their own, so one click gives one
+            // m_updateMask stops those changes from reloading on their own, so one click gives one
             // reload. For example, checking On Order leaves Reserved and Pater Noster at
             // Indeterminate.
             m_CheckBoxOnOrder.CheckStateChanged += delegate (object sender, EventArgs e)
             {
-                if (!updateMask)
+                if (!m_updateMask)
                 {
                     if (m_CheckBoxOnOrder.CheckState == CheckState.Checked)
                     {
-                        updateMask = true;
+                        m_updateMask = true;
                         m_CheckBoxPaterNoster.CheckState = CheckState.Indeterminate;
                         m_CheckBoxReserved.CheckState = CheckState.Indeterminate;
-                        updateMask = false;
+                        m_updateMask = false;
                     }
                     UpdateParams(true);
                 }
@@ -447,28 +446,28 @@ namespace EPDB_GalbelorPartDataBase
             };
             m_CheckBoxReserved.CheckStateChanged += delegate (object sender, EventArgs e)
             {
-                if (!updateMask)
+                if (!m_updateMask)
                 {
                     if (m_CheckBoxReserved.CheckState == CheckState.Checked)
                     {
-                        updateMask = true;
+                        m_updateMask = true;
                         m_CheckBoxPaterNoster.CheckState = CheckState.Indeterminate;
                         m_CheckBoxOnOrder.CheckState = CheckState.Indeterminate;
-                        updateMask = false;
+                        m_updateMask = false;
                     }
                     UpdateParams(true);
                 }
             };
             m_CheckBoxPaterNoster.CheckStateChanged += delegate (object sender, EventArgs e)
             {
-                if (!updateMask)
+                if (!m_updateMask)
                 {
                     if (m_CheckBoxPaterNoster.CheckState == CheckState.Checked)
                     {
-                        updateMask = true;
+                        m_updateMask = true;
                         m_CheckBoxOnOrder.CheckState = CheckState.Indeterminate;
                         m_CheckBoxReserved.CheckState = CheckState.Indeterminate;
-                        updateMask = false;
+                        m_updateMask = false;
                     }
                     UpdateParams(true);
                 }
@@ -612,7 +611,7 @@ namespace EPDB_GalbelorPartDataBase
         /// True while this code changes the check boxes itself; their CheckStateChanged handlers
         /// skip reloading during that time.
         /// </summary>
-        private bool updateMask = false;
+        private bool m_updateMask = false;
         /// <summary>
         /// Reloads the stock grid for the selected mode. With x_keepRow true, the selection is
         /// moved to keep its place after the rows change.
