@@ -1,5 +1,5 @@
 /*
- * Windows that MainForm names in its Form* properties but that no job of the program opens yet:
+ * Windows that MainForm names in its Form* properties but that the program doesn't open yet:
  * each is a plain window of the program.
  */
 namespace EPDB_GalbelorPartDataBase

@@ -22,7 +22,7 @@ namespace EPDB_GalbelorPartDataBase
 			m_MainForm = x_MainForm;
 		}
 
-		/// <summary>n buttons whose text and action the first commit doesn't give: empty and disabled.</summary>
+		/// <summary>n buttons that have no text or action yet: empty and disabled.</summary>
 		protected static List<STParamsButton> Unnamed(int x_iCount)
 		{
 			return Enumerable.Range(0, x_iCount).Select(i => new STParamsButton { Text = "" }).ToList();
